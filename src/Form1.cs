@@ -16,8 +16,7 @@ namespace WindowsFormsApplication1
             enableButtons = enableButton;
             portComboBox.Items.AddRange(comm.getPortNames());
             baudComboBox.Items.AddRange(comm.getBaudRates());
-            if (portComboBox.Items.Count > 0)
-                portComboBox.SelectedIndex = 0;
+            portComboBox.SelectedIndex = 0;
             baudComboBox.SelectedIndex = 0;
             protocolComboBox.SelectedIndex = 0;
         }
