@@ -56,7 +56,7 @@ namespace WindowsFormsApplication1
         public void closePort()
         {
             if (sport.IsOpen)
-                sport.Close();
+                new System.Threading.Thread(sport.Close).Start();
             myform.setIMEIString("");
         }
 

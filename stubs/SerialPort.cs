@@ -2,7 +2,9 @@
 // program in place of System.dll's SerialPort where the build is not on Windows: Mono's port never
 // raises DataReceived and there is no unit here. The unit echoes each line that ends in "\r\n",
 // then answers AT$MODID? with MODID=<IMEI> (TRACKER_IMEI, else a fixed default), AT$<NAME>=<values>
-// with OK:<NAME>, anything else with ERROR; DataReceived comes on a thread-pool thread.
+// with OK:<NAME>, anything else with ERROR; DataReceived comes on a thread-pool thread while the port
+// is open. Close waits for a running DataReceived handler, as a real port does, and where that would
+// hang it gives up after 5 s with a TimeoutException.
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -13,6 +15,7 @@ namespace System.IO.Ports
     {
         StringBuilder received = new StringBuilder();
         string line = string.Empty;
+        object events = new object();
 
         public static string[] GetPortNames()
         {
@@ -34,7 +37,10 @@ namespace System.IO.Ports
 
         public void Close()
         {
+            if (!Monitor.TryEnter(events, 5000))
+                throw new TimeoutException("A DataReceived handler still runs.");
             IsOpen = false;
+            Monitor.Exit(events);
         }
 
         public string ReadExisting()
@@ -62,8 +68,9 @@ namespace System.IO.Ports
                 ThreadPool.QueueUserWorkItem(delegate
                 {
                     SerialDataReceivedEventHandler handler = DataReceived;
-                    if (handler != null)
-                        handler(this, null);
+                    lock (events)
+                        if (handler != null && IsOpen)
+                            handler(this, null);
                 });
             }
         }

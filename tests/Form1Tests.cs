@@ -100,7 +100,13 @@ public class Form1Tests
     [Fact]
     public void closePortEmptiesIMEI()
     {
+        find<RichTextBox>("displayRichTextBox").Clear();
+        find<TextBox>("commandTextBox").Text = "AT$MODID?";
+        click("sendButton");
+        Thread.Sleep(300);
         click("closeButton");
         Assert.Equal("", find<TextBox>("imeiTextBox").Text);
+        waitFor(() => display().Contains("MODID=4711"));
+        Assert.Contains("AT$MODID?\nMODID=4711", display());
     }
 }
