@@ -81,14 +81,14 @@ namespace WindowsFormsApplication1
 
         void dataReceived(object sender,SerialDataReceivedEventArgs e)
         {
-            string dum = sport.ReadExisting();
-            DisplayData(dum);
+            string received = sport.ReadExisting();
+            DisplayData(received);
             switch (currentOperation)
             {
                 case OPERATIONS.None:
                     break;
                 case OPERATIONS.Initializing:
-                    bufferString += dum;
+                    bufferString += received;
                     Match m = modidRegex.Match(bufferString);
                     if (m.Success == true)
                     {
@@ -98,7 +98,7 @@ namespace WindowsFormsApplication1
                     }
                     break;
                 case OPERATIONS.WriteConfiguration:
-                    bufferString += dum;//append the incoming data
+                    bufferString += received;//append the incoming data
                     switch (currentMode)
                     {
                         case WRITEOPS.SendMODID:
@@ -212,7 +212,7 @@ namespace WindowsFormsApplication1
                     }
                     break;
                 case OPERATIONS.EraseConfiguration:
-                    bufferString += dum;
+                    bufferString += received;
                     if (bufferString.Contains("OK:RESET\r\n"))
                     {
                         MessageBox.Show("Tracking unit settings cleared", "Success");
