@@ -35,7 +35,7 @@ namespace WindowsFormsApplication1
             return baudrates;
         }
 
-        public void openPort(Form1 myform,string portname,string baud,RichTextBox rfb)
+        public void openPort(Form1 myform,string portname,string baud,RichTextBox displayWindow)
         {
             this.myform = myform;
             sport.PortName = portname;
@@ -46,7 +46,7 @@ namespace WindowsFormsApplication1
             
             sport.Open();
             sport.DataReceived += dataReceived;
-            _displayWindow = rfb;
+            _displayWindow = displayWindow;
 
             currentOperation = OPERATIONS.Initializing;
             bufferString = string.Empty;
